@@ -50,11 +50,10 @@ namespace WMS_SqlProcedure_Create
                             sr.Close();
                             // Trim strips leading and trailing whitespace, so a file with no
                             // non-empty lines still writes an empty line plus the separator.
-                            string text = content.Trim();
-                            sw.WriteLine(text);
+                            sw.WriteLine(content.Trim());
                             // The separator writes three CRLFs plus WriteLine's own, leaving blank
                             // lines between procedures.
-                            sw.WriteLine(string.Format("\r\n\r\n\r\n"));
+                            sw.WriteLine("\r\n\r\n\r\n");
                             Thread.Sleep(100);
                         }
                     }
@@ -94,9 +93,8 @@ namespace WMS_SqlProcedure_Create
                                     }
                                 }
                                 sr.Close();
-                                string text = content.Trim();
-                                sw.WriteLine(text);
-                                sw.WriteLine(string.Format("\r\n\r\n\r\n"));
+                                sw.WriteLine(content.Trim());
+                                sw.WriteLine("\r\n\r\n\r\n");
                                 Thread.Sleep(100);
                             }
                         }
